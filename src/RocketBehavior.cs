@@ -136,7 +136,7 @@ public class RocketBehavior : MonoBehaviour
 
             // Every listed missile within 0.5 units of the hit dies too, pushed away from it; the
             // isDead guard makes repeat hits, including the two colliders, no-ops.
-            spawner.rocketList.ForEach((rocket) =>
+            System.Array.ForEach(spawner.rocketList.ToArray(), (rocket) =>
             {
                
                 if ((rocket.transform.position - pos).magnitude < 0.5f)

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CoinsReward : Reward
+{
+    public override GameObject GetIcon()
+    {
+        return PrefabsLocator.Instance.CoinsIconPrefab;
+    }
+}

@@ -1,0 +1,8 @@
+public enum Product
+{
+    CylinderUpgrade,
+    RotaryEngine,
+    Cylinder,
+    CylindersBigPack,
+    ExtraLifesPack,
+}

@@ -1,0 +1,6 @@
+public enum ShipSkin
+{
+    Skin1,
+    Skin2,
+    Skin3,
+}
