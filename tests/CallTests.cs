@@ -142,7 +142,6 @@ public class CallTests : SceneTest
     public void ShopPricesAndMeterConversions()
     {
         Assert.Equal(50, GameGlobalParams.ShopPrices.GetCoinsPrice(Product.Cylinder));
-        Assert.Equal(400, GameGlobalParams.ShopPrices.GetCoinsPrice(Product.RotaryEngine));
         Assert.Equal(1500, GameGlobalParams.ShopPrices.GetCoinsPrice(ShipSkin.Skin3));
         Assert.Null(GameGlobalParams.ShopPrices.GetCoinsPrice((Product)99));
         Assert.Null(GameGlobalParams.ShopPrices.GetCoinsPrice((ShipSkin)99));

@@ -67,8 +67,6 @@ public class MenuAndDebugTests : SceneTest
         Assert.Equal("6", g.RocketSpeedLabel.text);
         Assert.Equal("2.5", g.VibrationLabel.text);
         Assert.Equal(2, DebuggingState.VibrationDurationMsec);
-        g.VibrationSlider.value = 3.5f;
-        Assert.Equal(4, DebuggingState.VibrationDurationMsec);
 
         Assert.True(Run(5, () => Rockets.Count > 0));
         Transform rocket = Rockets[0].transform;

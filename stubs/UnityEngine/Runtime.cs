@@ -20,12 +20,11 @@ namespace UnityEngine
         public static int height => 1080;
     }
 
+    /// <summary>
+    /// The game names the class and calls nothing on it.
+    /// </summary>
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
     }
 
     /// <summary>
