@@ -59,9 +59,10 @@ public class GameStates : MonoBehaviour
     /// </summary>
     public static Vector3? GetPosInScreenRect(List<GameObject> objects, Rect rect)
     {
+        Camera cam = Camera.main;
         foreach (GameObject obj in objects)
         {
-            Vector3 screenPos = Camera.main.WorldToScreenPoint(obj.transform.position);
+            Vector3 screenPos = cam.WorldToScreenPoint(obj.transform.position);
             if (rect.Contains(screenPos))
                 return screenPos;
         }

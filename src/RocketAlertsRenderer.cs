@@ -19,10 +19,11 @@ public class RocketAlertsRenderer : MonoBehaviour
     public void UpdateAlerts()
     {
         Rect screen = new Rect(0, 0, Screen.width, Screen.height);
+        Camera cam = Camera.main;
         int shown = 0;
         foreach (GameObject rocket in RocketSpawner.Instance.rocketList)
         {
-            Vector3 screenPos = Camera.main.WorldToScreenPoint(rocket.transform.position);
+            Vector3 screenPos = cam.WorldToScreenPoint(rocket.transform.position);
             if (screen.Contains(screenPos))
                 continue;
 
