@@ -51,6 +51,10 @@ public class CanvasGroupSwitcher : MonoBehaviour
                     gameObject.SetActive(false);
                 }
             }
+            else
+            {
+                gameObject.SetActive(false);
+            }
         }
         else
         {

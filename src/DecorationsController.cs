@@ -17,7 +17,7 @@ public class DecorationsController : MonoBehaviour
         hero = FindObjectOfType<ShipMoving>();
         fishes = respawnDecoration(fishes, fishesPrefab, getNewDecorPosition());
         // The whale is shifted 5 to 11 units vertically, with a random choice of up or down.
-        whale = respawnDecoration(whale, whalePrefab, getNewDecorPosition() * 2);
+        whale = respawnDecoration(whale, whalePrefab, getNewDecorPosition() * 2 - hero.transform.position);
         whale.transform.position += Vector3.up * (Random.value * 6 + 5) * (Random.value > .5f ? 1 : -1);
     }
 
@@ -32,7 +32,7 @@ public class DecorationsController : MonoBehaviour
         }
         if (Vector3.Distance(whale.transform.position, hero.transform.position) > 86)
         {
-            whale = respawnDecoration(whale, whalePrefab, getNewDecorPosition() * 2);
+            whale = respawnDecoration(whale, whalePrefab, getNewDecorPosition() * 2 - hero.transform.position);
             whale.transform.position += Vector3.up * (Random.value * 6 + 5) * (Random.value > .5f ? 1 : -1);
         }
     }
@@ -59,8 +59,9 @@ public class DecorationsController : MonoBehaviour
             beh.transform.position = pos;
         }
         // Decorations placed left of the hero get a 180° rotation, which reverses their -right
-        // travel. The y scale is mirrored so they are not drawn upside down.
-        if (pos.x < hero.transform.position.x)
+        // travel. The y scale is mirrored so they are not drawn upside down. A decoration that
+        // already faces the right way is left as it is.
+        if ((pos.x < hero.transform.position.x) != (beh.transform.localScale.y < 0))
         {
             var scale = beh.transform.localScale;
             scale.y *= -1;

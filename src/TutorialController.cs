@@ -183,8 +183,11 @@ public class TutorialController : MonoBehaviour
 
             sharksTip.transform.position = sharkPos.Value;
             ActivateTip(TipName.sharksTip);
+            while (activeTip != null)
+            {
+                yield return new WaitForEndOfFrame();
+            }
 
-            // Stored as viewed at once, without waiting for the player to close the tip.
             MyPlayerPrefs.SetTutorialTipViewed(TipName.sharksTip.ToString());
         }
     }

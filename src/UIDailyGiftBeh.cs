@@ -31,8 +31,9 @@ public class UIDailyGiftBeh : MonoBehaviour
             countLabel.text = count.ToString();
         }
         // The scale saved here is the target of the pop-in, so it must be read before being set to
-        // zero.
-        defaultScale = gameObject.transform.localScale;
+        // zero, and only the first time, since a pop-in cut short leaves a smaller scale.
+        if (defaultScale == Vector3.zero)
+            defaultScale = gameObject.transform.localScale;
         gameObject.transform.localScale = Vector3.zero;
         // Activating the object runs OnEnable, which starts the scale effect.
         gameObject.SetActive(true);

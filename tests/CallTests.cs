@@ -30,6 +30,12 @@ public class CallTests : SceneTest
         Assert.True(panel.activeSelf);
         Run(0.2f);
         Assert.False(panel.activeSelf);
+
+        switcher.SetActive(true);
+        Run(0.5f);
+        switcher.SetActive(false);
+        StandIn.Frame();
+        Assert.False(panel.activeSelf);
     }
 
     [Fact]
@@ -53,6 +59,15 @@ public class CallTests : SceneTest
         float peak = 0;
         Run(0.7f, () => (peak = Math.Max(peak, gift.transform.localScale.x)) < 0);
         Assert.Equal(1.2f, peak, 3);
+        Assert.Equal(1, gift.transform.localScale.x);
+
+        for (int i = 0; i < 2; i++)
+        {
+            gift.SetActive(false);
+            gift.GetComponent<UIDailyGiftBeh>().ActivateCount(6);
+            Run(0.2f);
+        }
+        Run(0.7f);
         Assert.Equal(1, gift.transform.localScale.x);
     }
 

@@ -34,6 +34,7 @@ public class GameScreenTests : SceneTest
                 Assert.NotNull(GameStates.Instance.GetBubblePosInScreenRect(around(g.Tips[name].transform.position)));
             if (name == sharksTip)
                 Assert.NotNull(RocketSpawner.Instance.GetRocketPosInScreenRect(around(g.Tips[name].transform.position)));
+            Assert.False(MyPlayerPrefs.IsTutorialTipViewed(name.ToString()));
 
             StandIn.Click(g.TipButtons[name]);
             Assert.False(g.Tips[name].gameObject.activeSelf);
@@ -183,6 +184,10 @@ public class GameScreenTests : SceneTest
         StandIn.Frame();
         Assert.InRange(fishes.position.y, 12, 33);
         Assert.InRange(whale.position.y, 13, 77);
+
+        UnityEngine.Object.FindObjectOfType<ShipMoving>().transform.position = new Vector3(100, 0);
+        StandIn.Frame();
+        Assert.InRange(whale.position.x, 99, 101);
     }
 
     [Fact]
