@@ -27,8 +27,8 @@ public static class DebuggingState
     /// </summary>
     public static void WriteText(string t)
     {
-        GameObject tg = GameObject.Find("DEBUG_TEXT_00") as GameObject;
-        Text text = tg.GetComponent<Text>() as Text;
+        GameObject tg = GameObject.Find("DEBUG_TEXT_00");
+        Text text = tg.GetComponent<Text>();
         text.text = text.text + t + "\n";
     }
 }
