@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Debug = UnityEngine.Debug;
-
 public class DecorativeFishesBehaviour : MonoBehaviour
 {
     [SerializeField]

@@ -37,7 +37,6 @@ public class UICustomSlider : MonoBehaviour
     [ContextMenu("update")]
     void updateVisual()
     {
-        Rect r = innerProgressBar.rect;
         innerProgressBar.sizeDelta = new Vector2(currentValue * barMaxWidth, innerProgressBar.sizeDelta.y);
     }
 }

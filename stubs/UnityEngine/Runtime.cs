@@ -21,13 +21,6 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// The game names the class and calls nothing on it.
-    /// </summary>
-    public static class Debug
-    {
-    }
-
-    /// <summary>
     /// Kept in memory for as long as the program runs.
     /// </summary>
     public static class PlayerPrefs
