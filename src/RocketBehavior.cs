@@ -117,12 +117,12 @@ public class RocketBehavior : MonoBehaviour
             var explosionObj = spawner.DrawExplosion(ship.transform.position);
             // The trail is reparented to the explosion so it survives this object's destruction.
             psyst.gameObject.transform.parent = explosionObj.transform;
-            psyst.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+            psyst.gameObject.transform.localScale = Vector3.one;
 
             foreach (ParticleSystem pysh in ship.GetComponent<ShipMoving>().psysts)
             {
                 pysh.gameObject.transform.parent = statesController.gameObject.transform;
-                pysh.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+                pysh.gameObject.transform.localScale = Vector3.one;
                 pysh.gameObject.transform.localPosition = Vector3.zero;
             }
             statesController.defeat();
@@ -154,7 +154,7 @@ public class RocketBehavior : MonoBehaviour
         var position = transform.position;
         var explosionObj = spawner.DrawExplosion(position);
         psyst.gameObject.transform.parent = explosionObj.transform;
-        psyst.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        psyst.gameObject.transform.localScale = Vector3.one;
         spawner.rocketList.Remove(gameObject);
         gameObject.SetActive(false);
 
@@ -192,7 +192,7 @@ public class RocketBehavior : MonoBehaviour
         // The trail is moved to the wreck before this object is destroyed, so already emitted
         // particles stay visible while emission stops.
         psyst.gameObject.transform.parent = deadRb.transform;
-        psyst.gameObject.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        psyst.gameObject.transform.localScale = Vector3.one;
         var em = psyst.emission;
         em.enabled = false;
         Destroy(psyst, 3.0f);
