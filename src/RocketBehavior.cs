@@ -90,25 +90,25 @@ public class RocketBehavior : MonoBehaviour
         // Only the component of the missile's heading along the ship's forward vector counts;
         // heading against it clamps to 0, so no speed boost from behind.
         float angleMag = Mathf.Max(Vector3.Dot(transform.up, ship.GetForwardVector()), 0.0f);
-        float magicConstant = 0.93f;
+        float minSpeedFactor = 0.93f;
         float frontMagnitude = Vector3.Distance(ship.transform.position , transform.position) * 0.3333f * angleMag;
 
         // Speed never drops below 0.93 of the default. Example: distance 6, angleMag 1 gives 6 *
         // 0.3333 ≈ 2.0, so the missile moves at twice its default speed.
-        speed = defaultSpeed * (frontMagnitude > magicConstant ? frontMagnitude : magicConstant);
+        speed = defaultSpeed * (frontMagnitude > minSpeedFactor ? frontMagnitude : minSpeedFactor);
     }
 
 
     void OnTriggerEnter(Collider other)
     {
         var averageVec = (transform.up + other.transform.up) / 2;
-        Vector3 hisVecMod = transform.up;
-        Vector3 myVecMod = other.transform.up;
+        Vector3 myVecMod = transform.up;
+        Vector3 hisVecMod = other.transform.up;
 
         // Extrapolating past the average by a factor of 2 pushes each wreck's direction outward,
         // away from the other missile.
-        hisVecMod = Vector3.SlerpUnclamped(hisVecMod, averageVec, 2.0f);
         myVecMod = Vector3.SlerpUnclamped(myVecMod, averageVec, 2.0f);
+        hisVecMod = Vector3.SlerpUnclamped(hisVecMod, averageVec, 2.0f);
 
         if (other.gameObject == ship.gameObject)
         {
@@ -119,11 +119,11 @@ public class RocketBehavior : MonoBehaviour
             psyst.gameObject.transform.parent = explosionObj.transform;
             psyst.gameObject.transform.localScale = Vector3.one;
 
-            foreach (ParticleSystem pysh in ship.GetComponent<ShipMoving>().psysts)
+            foreach (ParticleSystem shipParticles in ship.GetComponent<ShipMoving>().psysts)
             {
-                pysh.gameObject.transform.parent = statesController.gameObject.transform;
-                pysh.gameObject.transform.localScale = Vector3.one;
-                pysh.gameObject.transform.localPosition = Vector3.zero;
+                shipParticles.gameObject.transform.parent = statesController.gameObject.transform;
+                shipParticles.gameObject.transform.localScale = Vector3.one;
+                shipParticles.gameObject.transform.localPosition = Vector3.zero;
             }
             statesController.defeat();
         }
@@ -131,8 +131,8 @@ public class RocketBehavior : MonoBehaviour
         {
             var pos = transform.position;
             VibrationManager.Instance.Vibrate(20);
-            TrySetDeathState(hisVecMod);
-            other.gameObject.GetComponent<RocketBehavior>().TrySetDeathState(myVecMod);
+            TrySetDeathState(myVecMod);
+            other.gameObject.GetComponent<RocketBehavior>().TrySetDeathState(hisVecMod);
 
             // Every listed missile within 0.5 units of the hit dies too, pushed away from it; the
             // isDead guard makes repeat hits, including the two colliders, no-ops.
