@@ -186,7 +186,7 @@ public class RocketBehavior : MonoBehaviour
         isDead = true;
         var position = transform.position;
 
-        spawner.SpawndeathEffect(position);
+        spawner.SpawnDeathEffect(position);
         var deadRb = spawner.SpawnDeadRocket(position, transform.rotation);
         deadRb.transform.localScale = transform.localScale;
         // The trail is moved to the wreck before this object is destroyed, so already emitted

@@ -75,7 +75,7 @@ public class RocketSpawner : MonoBehaviour
         return spawnEffect(explosionPrefab, position);
     }
 
-    public void SpawndeathEffect(Vector3 position)
+    public void SpawnDeathEffect(Vector3 position)
     {
         spawnEffect(deathEffectPrefab, position);
     }
