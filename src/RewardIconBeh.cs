@@ -27,11 +27,11 @@ public class RewardIconBeh : MonoBehaviour
     {
         countLabel.text = reward.Count + string.Empty;
 
-        GameObject iconPrefab = GameObject.Instantiate(reward.GetIcon(), transform);
+        GameObject icon = GameObject.Instantiate(reward.GetIcon(), transform);
         // Reparented to iconSpot's parent and given its position and scale, so the icon sits on
         // the spot under that parent.
-        iconPrefab.transform.SetParent(iconSpot.parent);
-        iconPrefab.transform.position = iconSpot.position;
-        iconPrefab.transform.localScale = iconSpot.localScale;
+        icon.transform.SetParent(iconSpot.parent);
+        icon.transform.position = iconSpot.position;
+        icon.transform.localScale = iconSpot.localScale;
     }
 }
