@@ -23,22 +23,22 @@ public class LevelsGenerator
 		float complexityMult = PlayerExpController.Instance.CurrentLevelComplexityMult;
 		// Integer Random.Range excludes its maximum, so this gives 10 to 14 experience and 10 to
 		// 19 coins before scaling.
-		List<Reward> wonExpPool = new List<Reward>{new ExpReward().Init(Mathf.RoundToInt(Random.Range(10, 15) * complexityMult)),			new CoinsReward().Init(Mathf.RoundToInt(Random.Range(10, 20) * complexityMult))};
+		List<Reward> wonRewards = new List<Reward>{new ExpReward().Init(Mathf.RoundToInt(Random.Range(10, 15) * complexityMult)), new CoinsReward().Init(Mathf.RoundToInt(Random.Range(10, 20) * complexityMult))};
 
-		List<Reward> lostExpPool = new List<Reward>{new ExpReward().Init(Mathf.RoundToInt(5 * complexityMult)),
+		List<Reward> lostRewards = new List<Reward>{new ExpReward().Init(Mathf.RoundToInt(5 * complexityMult)),
 			new CoinsReward().Init(Mathf.RoundToInt(3 * complexityMult)) };
 
-		float multipliedMult = 1f;
+		float targetMult = 1f;
 		if (levelNumber > 10)
 		{
-			int localLevelnumber = levelNumber - 11;
+			int localLevelNumber = levelNumber - 11;
 			// Level 11 takes index 0, so levels 11 to 16 get 1.03 to 1.0 and level 17 starts the
 			// cycle again. Levels up to 10 keep 1.
-			multipliedMult = multipliers[localLevelnumber % multipliers.Length];
+			targetMult = multipliers[localLevelNumber % multipliers.Length];
 		}
 
 		// Level 12: 100 + 25 * 11 = 375, times 1.05 = 393.75, rounded to 394.
 		float baseTarget = 100 + 25 * (levelNumber - 1);
-		return new LevelData(Mathf.Round(baseTarget * multipliedMult), wonExpPool, lostExpPool, levelNumber, multipliedMult);
+		return new LevelData(Mathf.Round(baseTarget * targetMult), wonRewards, lostRewards, levelNumber, targetMult);
 	}
 }
