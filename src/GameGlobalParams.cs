@@ -63,9 +63,9 @@ public static class GameGlobalParams
         {
             return coinsPerProduct.ContainsKey(product) ? coinsPerProduct[product] : (int?)null;
         }
-        public static int? GetCoinsPrice(ShipSkin product)
+        public static int? GetCoinsPrice(ShipSkin skin)
         {
-            return coinsPerShipSkin.ContainsKey(product) ? coinsPerShipSkin[product] : (int?)null;
+            return coinsPerShipSkin.ContainsKey(skin) ? coinsPerShipSkin[skin] : (int?)null;
         }
     }
 
