@@ -32,8 +32,8 @@ public class Timer : MonoBehaviour
 				int seconds = Mathf.FloorToInt(Time.time - gameStartTime);
 
 				int minutes = Mathf.FloorToInt(seconds / 60f);
-				string secMinutes = (seconds % 60).ToString();
-				GameTimerUI.text = minutes.ToString() + ":" + (secMinutes.Length < 2 ? "0" + secMinutes : secMinutes);
+				string secondsText = (seconds % 60).ToString();
+				GameTimerUI.text = minutes.ToString() + ":" + (secondsText.Length < 2 ? "0" + secondsText : secondsText);
 			}
 		}
 	}
