@@ -122,9 +122,7 @@ public class TutorialController : MonoBehaviour
             float minY = Screen.height * 0.05f;
 
             Rect bubbleDetectionRect = new Rect(minX, minY
-                , Screen.width * 0.8278f - minX, Screen.height * 0.764f
-
-                - minY);
+                , Screen.width * 0.8278f - minX, Screen.height * 0.764f - minY);
 
             Vector3? bubblePos = GameStates.Instance.GetBubblePosInScreenRect(bubbleDetectionRect);
             // Polls every 15 frames until a bubble appears inside the area.
