@@ -44,15 +44,11 @@ public class CanvasGroupSwitcher : MonoBehaviour
             if (cg.alpha > 0)
             {
                 cg.alpha -= fadeSpeed * Time.deltaTime;
-                if (cg.alpha <= 0)
-                {
-                    // Deactivating stops Update, so a later fade-in must go through SetActive to
-                    // re-enable the object.
-                    gameObject.SetActive(false);
-                }
             }
-            else
+            if (cg.alpha <= 0)
             {
+                // Deactivating stops Update, so a later fade-in must go through SetActive to
+                // re-enable the object.
                 gameObject.SetActive(false);
             }
         }
